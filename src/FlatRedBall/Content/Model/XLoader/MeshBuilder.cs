@@ -231,6 +231,7 @@ namespace FlatRedBall.Content.Model.XLoader
                 if (Mesh.Faces[i].FaceVertexIndices.Length == 4)
                 {
                     face = new MeshFace();
+                    face.MaterialID = tmpFaces[tmpFaces.Count - 1].MaterialID;
                     face.Verticies = new Vector3[3];
                     face.Normals = new Vector3[3];
                     face.TextureCoords = new Vector2[3];
