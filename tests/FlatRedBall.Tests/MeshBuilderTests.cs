@@ -17,13 +17,13 @@ namespace FlatRedBall.Tests
         // A quad of vertices 0-3 in material 1 and a triangle of vertices 4-6 in material 0. Vertex i is at
         // (i + 1, i + 2, i + 3), with the normal (i + 11, i + 12, i + 13) and the texture coordinate (i, -i).
         // Material k has the diffuse colour (c, 0, 0), emissive (0, c, 0), specular (0, 0, c) and power 10c, c = (k + 1) / 4.
-        static MeshBuilder Builder(string textureFile)
+        static MeshBuilder Builder(string textureFile, string modelFile = "Models\\box.x")
         {
             Directory.CreateDirectory("Models");
             File.WriteAllBytes(Path.Combine("Models", "texture.png"), new byte[] { 0 });
 
             GraphicsDevice device = new GraphicsDevice();
-            MeshBuilder builder = new MeshBuilder("Models\\box.x", device, new ContentManager(device));
+            MeshBuilder builder = new MeshBuilder(modelFile, device, new ContentManager(device));
             builder.Mesh.Name = "Box";
             builder.Mesh.nFaces = 2;
             builder.Mesh.Faces = new[] { new MeshFace { FaceVertexIndices = new[] { 0, 1, 2, 3 } }, new MeshFace { FaceVertexIndices = new[] { 4, 5, 6 } } };
@@ -119,6 +119,17 @@ namespace FlatRedBall.Tests
             Assert.Equal("texture.png", Path.GetFileName(textured.Texture.Name));
 
             Assert.Equal(mesh.MeshParts.Select(p => p.Effect), mesh.effects);
+        }
+
+        [Theory]
+        [InlineData("Models/box.x", "Models/texture.png")]
+        [InlineData("box.x", "texture.png")]
+        public void TextureFile_IsLoadedFromTheModelsDirectory(string modelFile, string texturePath)
+        {
+            File.WriteAllBytes("texture.png", new byte[] { 0 });
+            XNAModelMesh mesh = Build(Builder("texture.png", modelFile));
+
+            Assert.Equal(texturePath, ((BasicEffect)mesh.MeshParts[1].Effect).Texture.Name.Replace(Path.DirectorySeparatorChar, '/'));
         }
 
         [Fact]

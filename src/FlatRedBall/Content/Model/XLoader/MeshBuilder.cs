@@ -310,7 +310,7 @@ namespace FlatRedBall.Content.Model.XLoader
                     {
                             try
                             {
-                                parts[i].Material.Texture = Content.Load<Texture2D>(FileLocation(fileName) + "\\" + file.Filename);
+                                parts[i].Material.Texture = Content.Load<Texture2D>(FileLocation(fileName) + file.Filename);
                                 parts[i].Material.EnableTexture = true;
                             }
                             catch (Exception ex)
@@ -373,7 +373,7 @@ namespace FlatRedBall.Content.Model.XLoader
         string FileLocation(string modelLocation)
         {
             string modFileLocation = modelLocation;
-            modFileLocation = modFileLocation.Remove(modFileLocation.LastIndexOf('\\') + 1, modFileLocation.Length - (modFileLocation.LastIndexOf('\\') + 1));          
+            modFileLocation = modFileLocation.Remove(modFileLocation.LastIndexOfAny(new char[] { '\\', '/' }) + 1, modFileLocation.Length - (modFileLocation.LastIndexOfAny(new char[] { '\\', '/' }) + 1));          
 
             return modFileLocation.Trim();
         }
