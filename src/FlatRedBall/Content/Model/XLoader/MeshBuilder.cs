@@ -148,7 +148,7 @@ namespace FlatRedBall.Content.Model.XLoader
                 allParts.Add(xnaPart);
             }
 
-            VertexBuffer overallVertex = new VertexBuffer(Device, numVerticies * VertexPositionNormalTexture.SizeInBytes, new BufferUsage());
+            VertexBuffer overallVertex = new VertexBuffer(Device, numVerticies * VertexPositionNormalTexture.SizeInBytes, BufferUsage.None);
             IndexBuffer overallIndex = new IndexBuffer(Device, typeof(int), numIndicies, BufferUsage.None);
 
       
